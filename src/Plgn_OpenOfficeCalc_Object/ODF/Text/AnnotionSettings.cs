@@ -1,3 +1,4 @@
+using System;
 using System.Xml.Linq;
 
 namespace Plgn_OpenOfficeCalc_Object.ODF.Text
@@ -13,7 +14,7 @@ namespace Plgn_OpenOfficeCalc_Object.ODF.Text
         /// Whether the comment is always shown.
         /// </summary>
         public bool? Display { get; set; }
-        public System.DateTime? CreationDate { get; set; }
+        public DateTime? CreationDate { get; set; }
 
         /// <summary>
         /// Writes only the settings that were given.
