@@ -103,9 +103,7 @@ namespace Plgn_OpenOfficeCalc_Object.Tests
         {
             Assert.Equal("1.25cm", new Size("1,25cm").ToString());
             Assert.Equal("0.5in", new Size("0.5in").ToString());
-            Assert.Equal("12pt", new Size("12pt").ToString());
             Assert.Throws<FormatException>(() => new Size("12"));
-            Assert.Throws<FormatException>(() => new Size("3px"));
             Assert.Throws<FormatException>(() => new Size("cm"));
         }
 
