@@ -15,11 +15,18 @@ namespace Plgn_OpenOfficeCalc_Object.Tests
             Assert.Equal("Apple", Run("get_cell_by_position", "path=SampleData.ods", "cell_position=A2"));
             Assert.Equal("Second", Run("get_cell_by_table_and_position", "path=SampleData.ods", "table_name=SHEET 2", "cell_position=A1"));
             Assert.Equal("", Run("get_cell", "path=SampleData.ods", "row=40", "col=1"));
+            Assert.Equal("Apple", Sheet()["A2"].Value);
         }
 
         [Fact]
         public void ChangesCellText()
         {
+            var spreadsheet = new Spreadsheet(Book);
+            spreadsheet["Sheet1"]["C3"].StringValue = "old";
+            Assert.True(spreadsheet.Save(out _));
+            Assert.Equal("true", Run("cell_change", "path=SampleData.ods", "row=3", "col=3", "cell_content=new"));
+            Assert.Equal("new", Run("get_cell", "path=SampleData.ods", "row=3", "col=3"));
+
             Assert.Equal("true", Run("cell_change", "path=SampleData.ods", "row=3", "col=2", "cell_content=5 kg"));
             Assert.Equal("true", Run("cell_change_by_table", "path=SampleData.ods", "row=1", "col=1", "table_name=Sheet 2", "cell_content=First"));
             Assert.Equal("true", Run("cell_change_by_position", "path=SampleData.ods", "cell_position=B[2]", "cell_content=eleven"));

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
@@ -49,6 +50,32 @@ namespace Plgn_OpenOfficeCalc_Object.Tests
             Assert.Equal("", Run("get_cell", "path=SampleData.ods", "row=7", "col=5"));
             Assert.Equal("7", Run("get_rows_count", "path=SampleData.ods", "table_name=Sheet1"));
             Assert.Equal("6", Run("get_cols_count", "path=SampleData.ods", "table_name=Sheet1"));
+        }
+
+        [Fact]
+        public void TypedValuesKeepSchemaFormsInAnyCulture()
+        {
+            var culture = CultureInfo.CurrentCulture;
+            try
+            {
+                CultureInfo.CurrentCulture = new CultureInfo("th-TH");
+                var table = Sheet();
+                Assert.Equal(new DateTime(2024, 1, 15), table["D2"].DateValue);
+
+                CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+                var cell = table["B2"];
+                cell.DateValue = new DateTime(2024, 3, 1, 10, 0, 0);
+                Assert.Equal("2024-03-01T10:00:00", cell.CurrentElement.Attribute(Document.ns_office + "date-value").Value);
+                cell.BoolValue = true;
+                Assert.Equal("true", cell.CurrentElement.Attribute(Document.ns_office + "boolean-value").Value);
+                cell.TimeValue = TimeSpan.FromMinutes(90);
+                cell.ResetValues();
+                Assert.Equal("", cell.Value);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]

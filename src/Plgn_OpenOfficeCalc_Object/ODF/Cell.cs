@@ -218,7 +218,7 @@ namespace Plgn_OpenOfficeCalc_Object.ODF
                     item.Remove();
                 CurrentElement.Add(paragraph.CurrentElement);
                 // Clearing the typed values before setting the type leaves no stale number, date,
-                // time or boolean attribute next to the text.
+                // time, boolean or string attribute next to the text.
                 ResetValues();
                 ValueType = CellValueType.String;
                 Load();
@@ -236,21 +236,21 @@ namespace Plgn_OpenOfficeCalc_Object.ODF
             get
             {
                 // Returns null whenever the type is not String, even if a value attribute is
-                // present.
+                // present. Without a string-value attribute the string is the cell's text.
                 if (ValueType != CellValueType.String) return null;
-                return CurrentElement.Attribute(Document.ns_office + "value")?.Value;
+                return CurrentElement.Attribute(Document.ns_office + "string-value")?.Value ?? ParagraphContent;
             }
             set
             {
                 if (value != null)
                 {
                     ValueType = CellValueType.String;
-                    CurrentElement.SetAttributeValue(Document.ns_office + "value", value);
+                    CurrentElement.SetAttributeValue(Document.ns_office + "string-value", value);
                 }
                 else
                 {
                     // Setting null removes only the value and leaves value-type unchanged.
-                    CurrentElement.Attribute(Document.ns_office + "value")?.Remove();
+                    CurrentElement.Attribute(Document.ns_office + "string-value")?.Remove();
                 }
             }
         }
@@ -274,9 +274,9 @@ namespace Plgn_OpenOfficeCalc_Object.ODF
                 if (value != null)
                 {
                     ValueType = CellValueType.Percentage;
-                    // Percentage, currency, float and string all share the office value attribute,
-                    // so setting one overwrites the others, and setting any of them to null
-                    // removes the shared value.
+                    // Percentage, currency and float share the office value attribute, so setting
+                    // one overwrites the others, and setting any of them to null removes the
+                    // shared value.
                     CurrentElement.SetAttributeValue(Document.ns_office + "value", value);
                 }
                 else
@@ -354,18 +354,18 @@ namespace Plgn_OpenOfficeCalc_Object.ODF
             get
             {
                 if (ValueType != CellValueType.Date) return null;
-                // Parsing uses the current culture, and a missing or unparsable date reads as
+                // Parsing uses the invariant culture, and a missing or unparsable date reads as
                 // null.
-                return DateTime.TryParse(CurrentElement.Attribute(Document.ns_office + "date-value")?.Value, out DateTime result) ? result : (DateTime?)null;
+                return DateTime.TryParse(CurrentElement.Attribute(Document.ns_office + "date-value")?.Value, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime result) ? result : (DateTime?)null;
             }
             set
             {
                 if (value != null)
                 {
                     ValueType = CellValueType.Date;
-                    // The date is written with the current culture's default format, so reading it
-                    // back depends on the same culture.
-                    CurrentElement.SetAttributeValue(Document.ns_office + "date-value", value.ToString());
+                    // The date is written in the ISO form the schema requires, e.g.
+                    // 2024-03-01T10:00:00, whatever the current culture.
+                    CurrentElement.SetAttributeValue(Document.ns_office + "date-value", value.Value.ToString("s"));
                 }
                 else
                 {
@@ -386,8 +386,9 @@ namespace Plgn_OpenOfficeCalc_Object.ODF
             {
                 if (ValueType != CellValueType.Time) return null;
                 // The value is read as an XML schema duration, the same format the setter writes,
-                // for example PT1H30M.
-                return XmlConvert.ToTimeSpan(CurrentElement.Attribute(Document.ns_office + "time-value")?.Value);
+                // for example PT1H30M; a missing value reads as null.
+                var timeValue = CurrentElement.Attribute(Document.ns_office + "time-value")?.Value;
+                return timeValue != null ? XmlConvert.ToTimeSpan(timeValue) : (TimeSpan?)null;
             }
             set
             {
@@ -416,8 +417,8 @@ namespace Plgn_OpenOfficeCalc_Object.ODF
             get
             {
                 if (ValueType != CellValueType.Boolean) return null;
-                // bool.TryParse ignores case, so the "True" and "False" written by the setter read
-                // back correctly; any other text reads as null.
+                // bool.TryParse ignores case, so "true" and "false" read back in any case; any
+                // other text reads as null.
                 return bool.TryParse(CurrentElement.Attribute(Document.ns_office + "boolean-value")?.Value, out bool result) ? result : (bool?)null;
             }
             set
@@ -425,7 +426,7 @@ namespace Plgn_OpenOfficeCalc_Object.ODF
                 if (value != null)
                 {
                     ValueType = CellValueType.Boolean;
-                    CurrentElement.SetAttributeValue(Document.ns_office + "boolean-value", value.ToString());
+                    CurrentElement.SetAttributeValue(Document.ns_office + "boolean-value", XmlConvert.ToString(value.Value));
                 }
                 else
                 {
@@ -658,7 +659,7 @@ namespace Plgn_OpenOfficeCalc_Object.ODF
         }
 
         /// <summary>
-        /// Resets values within cell (Resets Float, Currency, Percentage, Time, Date, Bool to null)
+        /// Resets values within cell (Resets Float, Currency, Percentage, Time, Date, Bool, String to null)
         /// </summary>
         public void ResetValues()
         {
@@ -670,6 +671,7 @@ namespace Plgn_OpenOfficeCalc_Object.ODF
             TimeValue = null;
             DateValue = null;
             BoolValue = null;
+            StringValue = null;
         }
 
         /// <summary>
