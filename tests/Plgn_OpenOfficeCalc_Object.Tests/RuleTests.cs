@@ -50,6 +50,8 @@ namespace Plgn_OpenOfficeCalc_Object.Tests
             Assert.Equal("", Run("get_cell", "path=SampleData.ods", "row=7", "col=5"));
             Assert.Equal("7", Run("get_rows_count", "path=SampleData.ods", "table_name=Sheet1"));
             Assert.Equal("6", Run("get_cols_count", "path=SampleData.ods", "table_name=Sheet1"));
+            Assert.Equal("true", Run("cell_change", "path=SampleData.ods", "row=2", "col=6", "cell_content=near"));
+            Assert.Equal("6", Run("get_cols_count", "path=SampleData.ods", "table_name=Sheet1"));
         }
 
         [Fact]

@@ -621,12 +621,12 @@ namespace Plgn_OpenOfficeCalc_Object.ODF
 
                     // Add new column if necessary
                     Column lastColumn = table.Columns.LastOrDefault();
-                    if (lastColumn != null)
+                    if (lastColumn != null && columnPosition > table.ColumnsCount)
                     {
                         // The added column definition is repeated by the distance from the last
-                        // cell, which is 4 in the example above, and it uses the "Default" cell
-                        // style.
-                        lastColumn.CurrentElement.AddAfterSelf(new XElement(Column.ElementName, new XAttribute(Document.ns_table + "default-cell-style-name", "Default"), new XAttribute(Document.ns_table + "number-columns-repeated", columnPosition - lastCell.CellIndexEnd)));
+                        // defined column, so the table ends at the new cell, and it uses the
+                        // "Default" cell style.
+                        lastColumn.CurrentElement.AddAfterSelf(new XElement(Column.ElementName, new XAttribute(Document.ns_table + "default-cell-style-name", "Default"), new XAttribute(Document.ns_table + "number-columns-repeated", columnPosition - table.ColumnsCount)));
                         table.Load();
                     }
                 }
