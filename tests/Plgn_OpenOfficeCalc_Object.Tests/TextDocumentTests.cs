@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using Plgn_OpenOfficeCalc_Object.ODF;
+using Plgn_OpenOfficeCalc_Object.ODF.Text;
 using Xunit;
 
 namespace Plgn_OpenOfficeCalc_Object.Tests
@@ -32,6 +33,19 @@ namespace Plgn_OpenOfficeCalc_Object.Tests
             Assert.Equal("Alice", saved.GetBookmark("signer"));
             Assert.Equal("Monthly", saved.Header);
             Assert.False(saved.ChangeBookmarkContent("missing", "x"));
+        }
+
+        [Fact]
+        public void AddsImageWithNeutralPictureStyle()
+        {
+            string picture = Path.ChangeExtension(_path, ".png");
+            File.WriteAllBytes(picture, new byte[] { 0x89, 0x50, 0x4E, 0x47 });
+            var doc = new TextDocument(_path);
+            doc.AddImage(picture, new Size("2cm"), new Size("1cm"));
+            Assert.True(doc.Save(out string message), message);
+
+            var style = new TextDocument(_path).AutomaticStyles.CurrentElement.Descendants(Document.ns_style + "graphic-properties").Single();
+            Assert.Equal("100%", style.Attribute(Document.ns_draw + "gamma").Value);
         }
     }
 }

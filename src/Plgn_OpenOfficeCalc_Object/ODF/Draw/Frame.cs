@@ -96,7 +96,7 @@ namespace Plgn_OpenOfficeCalc_Object.ODF.Draw {
                     new XAttribute(Document.ns_draw + "red", "0%"),
                     new XAttribute(Document.ns_draw + "green", "0%"),
                     new XAttribute(Document.ns_draw + "blue", "0%"),
-                    new XAttribute(Document.ns_draw + "gamma", "0%"),
+                    new XAttribute(Document.ns_draw + "gamma", "100%"),
                     new XAttribute(Document.ns_draw + "color-inversion", "false"),
                     new XAttribute(Document.ns_draw + "image-opacity", "100%"),
                     new XAttribute(Document.ns_draw + "color-mode", "standard")
