@@ -153,8 +153,9 @@ namespace Plgn_OpenOfficeCalc_Object.ODF
                 }
                 else
                 {
+                    // The header is the master page's first child, ahead of any footer.
                     element = new XElement(ns_style + "header");
-                    MasterPage?.Add(element);
+                    MasterPage?.AddFirst(element);
                 }
 
                 var rnd = new Random();
@@ -317,8 +318,8 @@ namespace Plgn_OpenOfficeCalc_Object.ODF
         /// <param name="height"></param>
         public void AddImage(string imageFileName, Size width, Size height)
         {
-            // Any extension other than ".png", including ".PNG", is labelled image/jpeg.
-            var imageType = System.IO.Path.GetExtension(imageFileName) == ".png" ? "image/png" : "image/jpeg";
+            // The extension names the type in any case; any other extension is labelled image/jpeg.
+            var imageType = System.IO.Path.GetExtension(imageFileName).ToLowerInvariant() switch { ".png" => "image/png", ".gif" => "image/gif", ".bmp" => "image/bmp", _ => "image/jpeg" };
             var href = UploadImage(imageFileName, imageType);
 
             Paragraph paragraph = new Paragraph();
