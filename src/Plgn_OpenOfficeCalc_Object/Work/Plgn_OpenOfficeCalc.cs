@@ -445,7 +445,7 @@ namespace Plgn_OpenOfficeCalc_Object.Work
                 {
                     try
                     {
-                        var process = new Process();
+                        using var process = new Process();
                         process.StartInfo.FileName = swriter;
                         // The target format is taken from the output file's extension without the
                         // dot, for example "report.pdf" gives "--convert-to pdf". The headless
