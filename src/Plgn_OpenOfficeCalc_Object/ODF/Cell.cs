@@ -71,6 +71,8 @@ namespace Plgn_OpenOfficeCalc_Object.ODF
         {
             Document = document;
             CreateCell(table, rowPosition, columnPosition);
+            Parent = table[rowPosition];
+            CellIndexStart = CellIndexEnd = columnPosition;
         }
         /// <summary>
         /// Loads cell in specified cell position. Creates new cell if it doesn't exist
@@ -82,6 +84,8 @@ namespace Plgn_OpenOfficeCalc_Object.ODF
             Document = spreadsheet;
             GetCellPosition(cellPosition, out var rowPosition, out var columnPosition);
             CreateCell(table, rowPosition, columnPosition);
+            Parent = table[rowPosition];
+            CellIndexStart = CellIndexEnd = columnPosition;
         }
         /// <summary>
         /// Parent element
@@ -479,7 +483,7 @@ namespace Plgn_OpenOfficeCalc_Object.ODF
         {
         }
         /// <summary>
-        /// Gets cell position in table where first cell position is 0,0
+        /// Gets cell position in table where first cell position is 1,1
         /// </summary>
         /// <param name="cellPosition">Cell position, supports examples A[20], F12</param>
         /// <param name="rowPosition">Row position</param>
