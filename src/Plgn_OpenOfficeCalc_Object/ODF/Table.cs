@@ -222,7 +222,7 @@ namespace Plgn_OpenOfficeCalc_Object.ODF
 					BorderLeft = "0.5pt solid #000000",
 					BorderRight = "none",
 					BorderTop = "0.5pt solid #000000",
-					BordePlgntom = "0.5pt solid #000000"
+					BorderBottom = "0.5pt solid #000000"
 				}
 			};
 			Style table_normal_cell_style = new Style()
@@ -235,7 +235,7 @@ namespace Plgn_OpenOfficeCalc_Object.ODF
 					BorderLeft = "0.5pt solid #000000",
 					BorderRight = "none",
 					BorderTop = "none",
-					BordePlgntom = "0.5pt solid #000000"
+					BorderBottom = "0.5pt solid #000000"
 				}
 			};
 			Style table_normal_left_cell_style = new Style()
@@ -258,7 +258,7 @@ namespace Plgn_OpenOfficeCalc_Object.ODF
 					BorderLeft = "0.5pt solid #000000",
 					BorderRight = "0.5pt solid #000000",
 					BorderTop = "none",
-					BordePlgntom = "0.5pt solid #000000"
+					BorderBottom = "0.5pt solid #000000"
 				}
 			};
 			// The styles are registered in the document's automatic styles before the table refers

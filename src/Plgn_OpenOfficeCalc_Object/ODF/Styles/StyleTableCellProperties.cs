@@ -65,7 +65,7 @@ namespace Plgn_OpenOfficeCalc_Object.ODF.Styles {
         /// <summary>
         /// Maps to fo:border-bottom.
         /// </summary>
-        public string BordePlgntom {
+        public string BorderBottom {
             get => CurrentElement.Attribute(Document.ns_fo + "border-bottom")?.Value ?? "";
             set => CurrentElement.SetAttributeValue(Document.ns_fo + "border-bottom", value);
         }
