@@ -188,11 +188,11 @@ namespace Plgn_OpenOfficeCalc_Object.ODF
 			string str_table_name = string.Format("g_table_{0}", rnd.Next(0, 100000)) + "_table";
 			// Style names are built from the table name; note that the first-row styles get the
 			// ".A1" and ".E1" names and the later-row styles ".A2" and ".E2".
-			string str_normal_row_normal_cell_style_name = str_table_name + ".A";
-			string str_normal_row_first_cell_style_name = str_normal_row_normal_cell_style_name + "1";
-			string str_normal_row_last_cell_style_name = str_normal_row_normal_cell_style_name + "2";
-			string str_header_row_first_cell_style_name = str_table_name + ".E1";
-			string str_header_row_last_cell_style_name = str_table_name + ".E2";
+			string str_column_style_name = str_table_name + ".A";
+			string str_first_row_cell_style_name = str_column_style_name + "1";
+			string str_next_row_cell_style_name = str_column_style_name + "2";
+			string str_first_row_last_cell_style_name = str_table_name + ".E1";
+			string str_next_row_last_cell_style_name = str_table_name + ".E2";
 			Style table_style = new Style()
 			{
 				Name = str_table_name,
@@ -205,16 +205,16 @@ namespace Plgn_OpenOfficeCalc_Object.ODF
 			};
 			Style table_column_style = new Style()
 			{
-				Name = str_normal_row_normal_cell_style_name,
+				Name = str_column_style_name,
 				Family = StyleFamily.TableColumn,
 				StyleTableColumn = new StyleTableColumnProperties()
 				{
 					ColumnWidth = new Size(string.Format("{0}cm", Math.Round(17 / Convert.ToDecimal(col_count), 3)))
 				}
 			};
-			Style table_header_left_cell_style = new Style()
+			Style table_first_row_cell_style = new Style()
 			{
-				Name = str_normal_row_first_cell_style_name,
+				Name = str_first_row_cell_style_name,
 				Family = StyleFamily.TableCell,
 				StyleTableCell = new StyleTableCellProperties()
 				{
@@ -225,9 +225,9 @@ namespace Plgn_OpenOfficeCalc_Object.ODF
 					BorderBottom = "0.5pt solid #000000"
 				}
 			};
-			Style table_normal_cell_style = new Style()
+			Style table_next_row_cell_style = new Style()
 			{
-				Name = str_normal_row_last_cell_style_name,
+				Name = str_next_row_cell_style_name,
 				Family = StyleFamily.TableCell,
 				StyleTableCell = new StyleTableCellProperties()
 				{
@@ -238,9 +238,9 @@ namespace Plgn_OpenOfficeCalc_Object.ODF
 					BorderBottom = "0.5pt solid #000000"
 				}
 			};
-			Style table_normal_left_cell_style = new Style()
+			Style table_first_row_last_cell_style = new Style()
 			{
-				Name = str_header_row_first_cell_style_name,
+				Name = str_first_row_last_cell_style_name,
 				Family = StyleFamily.TableCell,
 				StyleTableCell = new StyleTableCellProperties()
 				{
@@ -248,9 +248,9 @@ namespace Plgn_OpenOfficeCalc_Object.ODF
 					Border = "0.5pt solid #000000"
 				}
 			};
-			Style table_normal_right_cell_style = new Style()
+			Style table_next_row_last_cell_style = new Style()
 			{
-				Name = str_header_row_last_cell_style_name,
+				Name = str_next_row_last_cell_style_name,
 				Family = StyleFamily.TableCell,
 				StyleTableCell = new StyleTableCellProperties()
 				{
@@ -266,27 +266,27 @@ namespace Plgn_OpenOfficeCalc_Object.ODF
 			doc.AutomaticStyles.AddStyle(new Style[]
 			{
 				table_style,
-				table_header_left_cell_style,
-				table_normal_cell_style,
-				table_normal_left_cell_style,
-				table_normal_right_cell_style,
+				table_first_row_cell_style,
+				table_next_row_cell_style,
+				table_first_row_last_cell_style,
+				table_next_row_last_cell_style,
 				table_column_style
 			});
 			obj_table.StyleName = str_table_name;
 			// One column element repeated col_count times carries the shared column style.
 			obj_table.AddColumn(new Column(1, col_count, doc)
 			{
-				Style = str_normal_row_normal_cell_style_name,
+				Style = str_column_style_name,
 				NumberOfRepeatedColumns = col_count
 			});
 			
 			int int_counter = 0;
-			foreach (int i in System.Linq.Enumerable.Range(1, row_count))
+			foreach (int i in Enumerable.Range(1, row_count))
 			{
 				Row row = new Row(obj_table, i, doc);
-				string str_row_content = System.Linq.Enumerable.Take(System.Linq.Enumerable.Skip(arr_rows, int_counter), 1).FirstOrDefault();
+				string str_row_content = arr_rows.Skip(int_counter).Take(1).FirstOrDefault();
 				int col_counter = 0;
-				foreach (int j in System.Linq.Enumerable.Range(1, col_count))
+				foreach (int j in Enumerable.Range(1, col_count))
 				{
 					Cell cell = new Cell(row, j, doc);
 					string str_cell_style;
@@ -295,19 +295,19 @@ namespace Plgn_OpenOfficeCalc_Object.ODF
 					// right border.
 					if (int_counter == 0 && col_counter < col_count - 1)
 					{
-						str_cell_style = str_normal_row_first_cell_style_name;
+						str_cell_style = str_first_row_cell_style_name;
 					}
 					else if (int_counter == 0 && col_counter >= col_count - 1)
 					{
-						str_cell_style = str_header_row_first_cell_style_name;
+						str_cell_style = str_first_row_last_cell_style_name;
 					}
 					else if (col_counter < col_count - 1)
 					{
-						str_cell_style = str_normal_row_last_cell_style_name;
+						str_cell_style = str_next_row_cell_style_name;
 					}
 					else
 					{
-						str_cell_style = str_header_row_last_cell_style_name;
+						str_cell_style = str_next_row_last_cell_style_name;
 					}
 
 					cell.Style = str_cell_style;
@@ -315,7 +315,7 @@ namespace Plgn_OpenOfficeCalc_Object.ODF
 					{
 						// The line is split again for every cell, so a line with n fields is split
 						// n times.
-						string str_cell_content = System.Linq.Enumerable.Take(System.Linq.Enumerable.Skip(str_row_content.Split(new string[] { ";" }, StringSplitOptions.None), col_counter), 1).FirstOrDefault();
+						string str_cell_content = str_row_content.Split(new string[] { ";" }, StringSplitOptions.None).Skip(col_counter).Take(1).FirstOrDefault();
 						if (!string.IsNullOrEmpty(str_cell_content))
 						{
 							Paragraph paragraph = new Paragraph();
