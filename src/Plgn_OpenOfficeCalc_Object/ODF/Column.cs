@@ -12,7 +12,7 @@ namespace Plgn_OpenOfficeCalc_Object.ODF
     /// </summary>
     public class Column : IContentElement, IStyledElement
     {
-        public Column(XElement element, Table table, int countRepeatedColumns, Document doc)
+        public Column(XElement element, Table table, int columnIndex, Document doc)
         {
             Parent = table;
             CurrentElement = element;
@@ -20,8 +20,8 @@ namespace Plgn_OpenOfficeCalc_Object.ODF
 
             // The caller passes the first index this element covers; with a repeat count of 3 and
             // start 5, the element spans columns 5 to 7.
-            ColumnIndexStart = countRepeatedColumns;
-            ColumnIndexEnd = countRepeatedColumns + NumberOfRepeatedColumns - 1;
+            ColumnIndexStart = columnIndex;
+            ColumnIndexEnd = columnIndex + NumberOfRepeatedColumns - 1;
 
             Document = doc;
         }
@@ -51,26 +51,26 @@ namespace Plgn_OpenOfficeCalc_Object.ODF
         /// </summary>
         public void SplittedRepeateColumns(int colPosition, Table table)
         {
-            int from0tillMin = 0;
-            int fromPlusOneTillEnd = 0;
+            int beforeCount = 0;
+            int afterCount = 0;
 
             // With start 5, three repeats and colPosition 6, this counts one column before and one
             // after.
             foreach (int i in Enumerable.Range(0, NumberOfRepeatedColumns))
             {
                 if ((i + ColumnIndexStart) < colPosition)
-                    from0tillMin += 1;
+                    beforeCount += 1;
 
                 if ((i + ColumnIndexStart) > colPosition)
-                    fromPlusOneTillEnd += 1;
+                    afterCount += 1;
             }
 
-            if (from0tillMin > 0)
+            if (beforeCount > 0)
             {
                 // The copy is taken before the repeat attribute is removed, so it keeps the style
                 // and other attributes of the original.
                 XElement newEl = new XElement(CurrentElement);
-                newEl.SetAttributeValue(Document.ns_table + "number-columns-repeated", from0tillMin);
+                newEl.SetAttributeValue(Document.ns_table + "number-columns-repeated", beforeCount);
                 CurrentElement.AddBeforeSelf(newEl);
             }
 
@@ -78,10 +78,10 @@ namespace Plgn_OpenOfficeCalc_Object.ODF
             // back as a repeat count of 1.
             CurrentElement.Attribute(Document.ns_table + "number-columns-repeated")?.Remove();
 
-            if (fromPlusOneTillEnd > 0)
+            if (afterCount > 0)
             {
                 XElement newEl = new XElement(CurrentElement);
-                newEl.SetAttributeValue(Document.ns_table + "number-columns-repeated", fromPlusOneTillEnd);
+                newEl.SetAttributeValue(Document.ns_table + "number-columns-repeated", afterCount);
 
                 CurrentElement.AddAfterSelf(newEl);
             }

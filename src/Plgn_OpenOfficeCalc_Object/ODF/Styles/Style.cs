@@ -124,11 +124,9 @@ namespace Plgn_OpenOfficeCalc_Object.ODF.Styles {
 
         public StyleTableRowProperties StyleRow {
             get {
-                // Same pattern as the others, for table-row-properties despite the variable's
-                // name.
-                var styleTableColumnElement = CurrentElement.Element(StyleTableRowProperties.ElementName);
-                if (styleTableColumnElement != null)
-                    _styleRow = new StyleTableRowProperties(styleTableColumnElement, this);
+                var styleTableRowElement = CurrentElement.Element(StyleTableRowProperties.ElementName);
+                if (styleTableRowElement != null)
+                    _styleRow = new StyleTableRowProperties(styleTableRowElement, this);
                 return _styleRow;
             }
             set {
