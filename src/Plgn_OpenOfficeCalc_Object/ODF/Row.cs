@@ -77,7 +77,7 @@ namespace Plgn_OpenOfficeCalc_Object.ODF
         {
             if (RowIndexStart < RowIndexEnd)
             {
-                Cell newFistEmptyCell = new Cell((Parent as Table), rowPosition, 1, Document);
+                new Cell(Parent as Table, rowPosition, 1, Document);
             }
 
             return (Parent as Table)?[rowPosition];
