@@ -231,19 +231,15 @@ namespace Plgn_OpenOfficeCalc_Object
                         // Plgn_OpenOfficeCalc.convert. Both names must stay in step with that
                         // method's signature. If either is renamed, First throws
                         // InvalidOperationException before any conversion starts.
-                        string OdsFile;         OdsFile = await FileTools.GetFullPathFromScriptFolder((args["path"] == "null" || args["path"] == "null!" || args["path"] == "NULL" || args["path"] == "None" ? null : args["path"]), _Connector, typeof(Plgn_OpenOfficeCalc).GetMethod("convert").GetParameters().First(x => x.Name.Equals("path")).GetCustomAttribute<FilePathAttribute>());
-                        // The source path is run through the string converter only after
-                        // resolution. This keeps the same order as the other cases, where
-                        // conversion wraps the resolved path.
-                        string srcPath = StringObjectConverter.convert_from_string<string>(OdsFile);
+                        string srcPath = StringObjectConverter.convert_from_string<string>(await FileTools.GetFullPathFromScriptFolder((args["path"] == "null" || args["path"] == "null!" || args["path"] == "NULL" || args["path"] == "None" ? null : args["path"]), _Connector, typeof(Plgn_OpenOfficeCalc).GetMethod("convert").GetParameters().First(x => x.Name.Equals("path")).GetCustomAttribute<FilePathAttribute>()));
                         // The output path is resolved with the FilePathAttribute of the
                         // "output_path" parameter, not the one on "path". This lets the two
                         // parameters be declared with different attributes.
-                        string DestFile;        DestFile = await FileTools.GetFullPathFromScriptFolder((args["output_path"] == "null" || args["output_path"] == "null!" || args["output_path"] == "NULL" || args["output_path"] == "None" ? null : args["output_path"]), _Connector, typeof(Plgn_OpenOfficeCalc).GetMethod("convert").GetParameters().First(x => x.Name.Equals("output_path")).GetCustomAttribute<FilePathAttribute>());
+                        string outputPath = StringObjectConverter.convert_from_string<string>(await FileTools.GetFullPathFromScriptFolder((args["output_path"] == "null" || args["output_path"] == "null!" || args["output_path"] == "NULL" || args["output_path"] == "None" ? null : args["output_path"]), _Connector, typeof(Plgn_OpenOfficeCalc).GetMethod("convert").GetParameters().First(x => x.Name.Equals("output_path")).GetCustomAttribute<FilePathAttribute>()));
                         // Only "path" and "output_path" are resolved against the script folder.
                         // "swriter_path" is passed through exactly as the caller wrote it, and
                         // none of the null sentinels are mapped for it.
-                        return Plgn_OpenOfficeCalc.convert(srcPath, StringObjectConverter.convert_from_string<string>(DestFile), StringObjectConverter.convert_from_string<string>(args["swriter_path"])); 
+                        return Plgn_OpenOfficeCalc.convert(srcPath, outputPath, StringObjectConverter.convert_from_string<string>(args["swriter_path"])); 
                     }).ContinueWith(x => StringObjectConverter.convert_to_string(x.Result)); }
                 default:
                     // An unknown command name is answered with this text rather than an exception.
