@@ -100,11 +100,11 @@ namespace Plgn_OpenOfficeCalc_Object.ODF
         /// </summary>
         public List<Annotation> Annotations => CurrentElement.Elements().Where(e => e.Name == Annotation.ElementName).Select(e => new Annotation(e)).ToList();
         /// <summary>
-        /// Zero based index of first cell in range
+        /// One-based index of first cell in range
         /// </summary>
         public int CellIndexStart { get; }
         /// <summary>
-        /// Zero based index of last cell in range
+        /// One-based index of last cell in range
         /// </summary>
         public int CellIndexEnd { get; }
         /// <summary>

@@ -44,8 +44,8 @@ namespace Plgn_OpenOfficeCalc_Object.ODF
             // A missing attribute or one that is not a boolean reads as false. bool.TryParse
             // ignores case, so both "true" and "True" are accepted.
             get => bool.TryParse(CurrentElement.Attribute(Document.ns_table + "on-update-keep-styles")?.Value ?? "", out bool boolResult) && boolResult;
-            // The setter writes bool.ToString(), which gives "True" or "False" with a capital
-            // first letter.
+            // The setter writes the schema form, "true" or "false", as XAttribute converts a
+            // bool through XmlConvert.
             set => CurrentElement.SetAttributeValue(Document.ns_table + "on-update-keep-styles", value);
         }
 

@@ -54,7 +54,7 @@ namespace Plgn_OpenOfficeCalc_Object.ODF
         }
 
         /// <summary>
-        /// Automatic Sysles
+        /// Automatic styles
         /// </summary>
         public AutomaticStyles AutomaticStyles
         {
